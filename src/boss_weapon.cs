@@ -56,7 +56,7 @@ public class boss_weapon : MonoBehaviour
             // While a special runs, semaLock blocks all firing and the counter does not tick.
             if (justFired <= 0 && semaLock == false)
             {
-                if (myVars.setShots(1) == true && randomShot < 1)
+                if (randomShot < 1 && myVars.setShots(1) == true)
                 {
                     // Seven choices: 0 to 3 are plain volleys, 4 to 6 are specials.
                     randomShotSelector = Random.Range(0, 7);

@@ -14,8 +14,6 @@ public class enemyDifficulty : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Damage is reset only here, so after an alien_5 every later enemy set by this component
-        // also gets damage 2.
         damage = 1;
     }
 
@@ -28,6 +26,7 @@ public class enemyDifficulty : MonoBehaviour
     public void setEnemyDifficultyMed(GameObject enemyToSet)
     {
         Debug.Log(enemyToSet.name);
+        damage = 1;
         if (enemyToSet.name == "alien_1(Clone)")
         {
             health = 15;
@@ -95,6 +94,7 @@ public class enemyDifficulty : MonoBehaviour
     public void setEnemyDifficultyHard(GameObject enemyToSet)
     {
         Debug.Log(enemyToSet.name);
+        damage = 1;
         if (enemyToSet.name == "alien_1(Clone)")
         {
             health = 30;
@@ -165,7 +165,6 @@ public class enemyDifficulty : MonoBehaviour
     public void setEnemyDifficultyHarder(GameObject enemyToSet, int extraIncrease)
     {
         Debug.Log(enemyToSet.name);
-        // Changes only the stored fields; nothing is applied to the enemy here.
         if (enemyToSet.name == "alien_4(Clone)")
         {
             health += extraIncrease;
@@ -174,5 +173,13 @@ public class enemyDifficulty : MonoBehaviour
             bullet_freq += extraIncrease;
             bullet_sped += extraIncrease;
         }
+        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_sped);
+        enemyToSet.GetComponent<enemy_weapon>().setShootFreq(bullet_freq);
+
+        enemyToSet.GetComponent<enemyShip>().setHealth(health);
+
+        enemyToSet.GetComponent<enemyMovement_yellow>().setSpeed(move_speed);
+
+        enemyToSet.GetComponent<enemy_weapon>().setDamage(damage);
     }
 }

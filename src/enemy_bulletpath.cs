@@ -25,9 +25,9 @@ public class enemy_bulletpath : MonoBehaviour
 
     void Update()
     {
-        // Once quit is set it is never cleared, so later off-screen exits no longer call
-        // removeShot.
+        // quit holds only while paused or while a scene is loading.
         bool paused = myCamera.GetComponent<sharedVariables>().isGamePaused();
+        quit = false;
 
         if (SceneManager.GetActiveScene().buildIndex > 1)
         {

@@ -28,9 +28,8 @@ public class enemy_weapon : MonoBehaviour
 
         if (justFired <= 0.0f)
         {
-            // setShots is evaluated before the random check, so it runs every time the timer
-            // expires even if no shot follows.
-            if (myVars.setShots(1) && randomShot < 1)
+            // The random check comes first, so a shot is counted only when one is fired.
+            if (randomShot < 1 && myVars.setShots(1))
             {
                 Shoot();
                 // After a shot the wait is 2000 to 2999 frames divided by frequency, longer than
