@@ -40,9 +40,9 @@ static class Game
     /// <summary>
     /// A new start that goes straight to the scene, as the menus would load it, where no enemy fires.
     /// </summary>
-    public static void Play(int scene, int frames = 2)
+    public static void Play(int scene, int frames = 2, string saved = "")
     {
-        Start();
+        Start(saved);
         Object.FindObjectOfType<SceneManagement>().loadScene(scene);
         Run("wait 1");
         Set(Find<sharedVariables>(), "maxShots", 0);
