@@ -404,7 +404,10 @@ namespace UnityEngine
             foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
             {
                 int i = line.IndexOf('=');
-                values[line.Substring(0, i)] = line.Substring(i + 1);
+                if (i > 0)
+                {
+                    values[line.Substring(0, i)] = line.Substring(i + 1);
+                }
             }
         }
 
