@@ -85,8 +85,9 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Run("wait 240");
         Assert.Equal(3, Scene);
-        Run("wait 500");
+        Run("wait 2");
         Assert.Equal("Score: 9", Text("score"));
+        Run("wait 500");
         Assert.Equal(10, Get(Named("alien_3").First().GetComponent<enemyShip>(), "health"));
     }
 
