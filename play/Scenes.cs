@@ -99,9 +99,8 @@ public static class Scenes
         else
         {
             var aliens = Enumerable.Range(1, 6).Select(kind => Alien(kind, enemyShot)).ToList();
-            int[][] counts = { new[] { 5, 4 }, new[] { 0, 0, 4, 4, 2 }, null, new[] { 1, 1, 1, 1, 1, 1 } };
-            int[] howMany = counts[index - 2];
-            Add<enemySpawner>(camera, "kindsOfEnemies", aliens.Where((alien, i) => i < howMany.Length && howMany[i] > 0).ToList(),
+            int[] howMany = index == 2 ? new[] { 5, 4, 0, 0, 0, 0 } : index == 3 ? new[] { 0, 0, 4, 4, 2, 0 } : new[] { 1, 1, 1, 1, 1, 1 };
+            Add<enemySpawner>(camera, "kindsOfEnemies", aliens.Where((alien, i) => howMany[i] > 0).ToList(),
                 "howManyEach", howMany.Where(n => n > 0).ToList(), "distanceRow1", 2f, "distanceRow2", 2f);
             camera.AddComponent<enemyDifficulty>();
         }

@@ -95,9 +95,10 @@ namespace UnityEngine
                 {
                     g.transform.position += (Vector3)rb.velocity * Time.deltaTime;
                 }
-                if (g.GetComponent<Collider2D>() != null)
+                Collider2D box = g.GetComponent<Collider2D>();
+                if (box != null)
                 {
-                    colliders.Add(g.GetComponent<Collider2D>());
+                    colliders.Add(box);
                 }
             }
             var now = new HashSet<(Collider2D, Collider2D)>();
