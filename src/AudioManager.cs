@@ -22,10 +22,10 @@ public class AudioManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
 
-        // Runs even on a copy being destroyed, since Destroy takes effect at the end of the frame.
         foreach(Sound s in sounds)
         {
             s.source = gameObject.AddComponent<AudioSource>();

@@ -82,6 +82,7 @@ public class enemySpawner : MonoBehaviour
             // Update only runs this branch while enemiesActive is 0, and spawnPortal raises
             // enemiesActive during its first frame, so one wave is started per cleared field.
             wave++;
+            spawning = true;
 
             // The grid is reset before the portals are placed, so the new wave starts again from
             // the top-left point.

@@ -225,6 +225,7 @@ public class menu : MonoBehaviour
                             main_menu.SetActive(true);
                             help_menu.SetActive(false);
                             inMainMenu = true;
+                            menu_position = 1;
                         }
                     }
 

@@ -41,7 +41,7 @@ public class repair : MonoBehaviour
                 space_stations[i].GetComponent<starbaseLogic>().setHealth(3);
 
                 myVars = myCamera.GetComponent<sharedVariables>();
-                // Every surviving station adds 10 ammo, so 3 stations add 30.
+                // Every surviving station adds 10 ammo, up to the ammo cap.
                 myVars.addAmmo(10);
             }
         }

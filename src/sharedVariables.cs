@@ -100,10 +100,10 @@ public class sharedVariables : MonoBehaviour
 
 	public void addAmmo(int incAmmo)
 	{
-		// Same check-then-add pattern: at 44 of 45, adding 5 gives 49.
+		// Ammo never rises past the cap: at 44 of 45, adding 5 gives 45.
 		if (currentAmmo < maxAmmo)
 		{
-			currentAmmo += incAmmo;
+			currentAmmo = Mathf.Min(currentAmmo + incAmmo, maxAmmo);
 		}
 	}
 

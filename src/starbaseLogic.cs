@@ -24,10 +24,10 @@ public class starbaseLogic : MonoBehaviour
 	{
 		FindObjectOfType<AudioManager>().PlaySound("damage");
 		health -= damage;
-		// The station is destroyed and the explosion is placed at the station transform;
-		// components on other objects still run in this frame, as Destroy takes effect at frame
-		// end.
-		if (health <= 0)
+		// Only the hit that takes the last health destroys the station and places the explosion
+		// at the station transform; a later hit in the same frame, before Destroy takes effect at
+		// frame end, counts nothing again.
+		if (health <= 0 && health + damage > 0)
 		{
 			Destroy(gameObject);
 

@@ -60,16 +60,16 @@ public class weapon : MonoBehaviour
 				// Build index 4 is the boss scene, which uses bossSpawn instead of enemySpawner.
 				if ((SceneManager.GetActiveScene().buildIndex != 4))
 				{
-					// decAmmo runs only when no wave is spawning, so no ammo is spent then; a
-					// round is still spent if Shoot refuses while shielded or repairing.
-					if ((myCamera.GetComponent<enemySpawner>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
+					// decAmmo runs only when no wave is spawning and neither the shield nor a
+					// repair would make Shoot refuse, so no round is spent without a shot.
+					if ((shieldActive == false) && (repairing == false) && (myCamera.GetComponent<enemySpawner>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
 					{
 						Shoot();
 					}
 				}
 				else
 				{
-					if ((myCamera.GetComponent<bossSpawn>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
+					if ((shieldActive == false) && (repairing == false) && (myCamera.GetComponent<bossSpawn>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
 					{
 						Shoot();
 					}

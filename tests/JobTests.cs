@@ -120,6 +120,7 @@ public class JobTests
         Assert.Equal(GameObject.Find("Character").transform.position.x, shield.transform.position.x, 3);
         GameObject shot = EnemyShot(shield.transform.position.x, 0);
         Run("wait 60", "Up");
+        Assert.Equal(20, Find<sharedVariables>().getAmmo());
         Assert.Equal(3, Find<playerHealth>().getHealth());
         Assert.False(shot);
         Assert.Empty(Named("shot(Clone)"));
@@ -137,7 +138,7 @@ public class JobTests
         Assert.Equal(1, station.getHealth());
         Run("hold Down 125");
         Assert.Equal(3, station.getHealth());
-        Assert.Equal(50, Find<sharedVariables>().getAmmo());
+        Assert.Equal(45, Find<sharedVariables>().getAmmo());
         Assert.Contains("sound: repair", output.ToString());
     }
 
@@ -156,7 +157,6 @@ public class JobTests
         Run("Return");
         Assert.Equal(2, Scene);
         Run("wait 2");
-        GameObject.Find("station 1").GetComponent<starbaseLogic>().setHealth(0);
         foreach (starbaseLogic s in Engine.Objects().Select(g => g.GetComponent<starbaseLogic>()).Where(s => s != null).ToList())
         {
             s.TakeDamage(3);

@@ -64,6 +64,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+        public static int Min(int a, int b) => a < b ? a : b;
     }
 
     public static class Random
