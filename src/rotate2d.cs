@@ -5,7 +5,7 @@ using UnityEngine;
 public class rotate2d : MonoBehaviour
 {
     [SerializeField] private float speed = 20f;
-    private float yRotation;
+    private float zRotation;
 
     // Start is called before the first frame update
     void Start()
@@ -16,9 +16,9 @@ public class rotate2d : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The name aside, this angle spins around z, the 2D screen axis. It grows without bound,
-        // and the float loses precision over very long runs.
-        yRotation = yRotation + Time.deltaTime * speed;
-        transform.rotation = Quaternion.Euler(0.0f, 0.0f, yRotation);
+        // The angle spins around z, the 2D screen axis. It grows without bound, and the float
+        // loses precision over very long runs.
+        zRotation = zRotation + Time.deltaTime * speed;
+        transform.rotation = Quaternion.Euler(0.0f, 0.0f, zRotation);
     }
 }
