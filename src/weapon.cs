@@ -37,7 +37,6 @@ public class weapon : MonoBehaviour
 		repairing = false;
 		canHeal = false;
 		myCamera = GameObject.Find("Main Camera");
-		canHeal = false;
 
 	}
 
@@ -45,9 +44,9 @@ public class weapon : MonoBehaviour
 	void Update()
 	{
 		// Looked up every frame, so a missing Character or repair component throws here.
-		GameObject myVariables = GameObject.Find("Character");
-		int totalStations = myVariables.GetComponent<repair>().getTotalStations();
-		int totalAssets = myVariables.GetComponent<repair>().getTotalDrawings();
+		GameObject player = GameObject.Find("Character");
+		int totalStations = player.GetComponent<repair>().getTotalStations();
+		int totalDrawings = player.GetComponent<repair>().getTotalDrawings();
 
 		myVars = myCamera.GetComponent<sharedVariables>();
 
@@ -58,7 +57,7 @@ public class weapon : MonoBehaviour
 			if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W))
 			{
 				// Build index 4 is the boss scene, which uses bossSpawn instead of enemySpawner.
-				if ((SceneManager.GetActiveScene().buildIndex != 4))
+				if (SceneManager.GetActiveScene().buildIndex != 4)
 				{
 					// decAmmo runs only when no wave is spawning and neither the shield nor a
 					// repair would make Shoot refuse, so no round is spent without a shot.
@@ -93,7 +92,7 @@ public class weapon : MonoBehaviour
 					canHeal = false;
 					repairing = true;
 					startTime = Time.time;
-					myVariables.GetComponent<repair>().drawRepair(totalStations);
+					player.GetComponent<repair>().drawRepair(totalStations);
 				}
 
 			}
@@ -107,7 +106,7 @@ public class weapon : MonoBehaviour
 					if (!((startTime + holdTime) >= Time.time))
 					{
 						canHeal = true;
-						myVariables.GetComponent<repair>().removeRepair(totalAssets);
+						player.GetComponent<repair>().removeRepair(totalDrawings);
 						repairing = false;
 					}
 				}
@@ -122,10 +121,10 @@ public class weapon : MonoBehaviour
 					if (canHeal == true)
 					{
 						Debug.Log("Stations healed");
-						myVariables.GetComponent<repair>().healStations(totalStations);
+						player.GetComponent<repair>().healStations(totalStations);
 						FindObjectOfType<AudioManager>().PlaySound("repair");
 					}
-					myVariables.GetComponent<repair>().removeRepair(totalAssets);
+					player.GetComponent<repair>().removeRepair(totalDrawings);
 					repairing = false;
 				}
 
@@ -134,7 +133,7 @@ public class weapon : MonoBehaviour
 		else
 		{
 			// Clears repair drawings while paused so they don't stay on screen.
-			myVariables.GetComponent<repair>().removeRepair(totalAssets);
+			player.GetComponent<repair>().removeRepair(totalDrawings);
 		}
 	}
 
