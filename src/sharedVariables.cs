@@ -134,14 +134,14 @@ public class sharedVariables : MonoBehaviour
 	{
 		FindObjectOfType<AudioManager>().PlaySound("explosion");
 		GameObject explosion = Instantiate(GameObject.Find("explosion"), explodeArea, Quaternion.identity);
-		StartCoroutine(removeObject(explosion, (4)));
+		StartCoroutine(removeObject(explosion, 4));
 	}
 
 	//Causes the bullet explosion animation at the specified position
 	public void causeBulletExplosion(Vector3 explodeArea)
 	{
 		GameObject explosion = Instantiate(GameObject.Find("bullet_explosions"), explodeArea, Quaternion.identity);
-		StartCoroutine(removeObject(explosion, (0.6f)));
+		StartCoroutine(removeObject(explosion, 0.6f));
 	}
 
 	//IEnumerator used to remove object after amount of seconds
@@ -155,7 +155,7 @@ public class sharedVariables : MonoBehaviour
 		}
 		WaitForSeconds wait = new WaitForSeconds(waitTime);
 		yield return wait;
-		Object.Destroy(objectToRemove);
+		Destroy(objectToRemove);
 	}
 
 	//Returns if game is paused or not
