@@ -50,7 +50,7 @@ public class AudioManager : MonoBehaviour
     {
         //1. Find the sound in sounds with the name provided
 
-        Sound s = Array.Find(sounds, sounds => sounds.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
 
         //2. If it's null, then return
         if(s == null)

@@ -71,8 +71,7 @@ public class bossSpawn : MonoBehaviour
             yield return null;
         }
         yield return wait;
-        IEnumerator toStart = spawnBoss(waitToMove);
-        StartCoroutine(toStart);
+        StartCoroutine(spawnBoss(waitToMove));
         // Each later spawn waits 0.2 seconds less, e.g. 3, then 2.8.
         waitToMove -= .2f;
     }

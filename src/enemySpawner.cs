@@ -63,9 +63,7 @@ public class enemySpawner : MonoBehaviour
             waitToRemove = 4.0f;
             // The first quarantine wave uses fixed 4 s waits instead of the per-enemy formula used
             // by later waves.
-            int x2 = 5; // Start with 5 enemies
-
-            StartCoroutine(spawnPortal(x2));
+            StartCoroutine(spawnPortal(5)); // Start with 5 enemies
         }
     }
 
