@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 public class enemyDifficulty : MonoBehaviour
 {
     private float bullet_freq;
-    private float bullet_sped;
+    private float bullet_speed;
     private int health;
     private float move_speed;
     private int damage;
@@ -33,7 +33,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 1f;
 
             bullet_freq = 1f;
-            bullet_sped = 1.25f;
+            bullet_speed = 1.25f;
         }
         else if (enemyToSet.name == "alien_2(Clone)")
         {
@@ -41,7 +41,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 5f;
 
             bullet_freq = 2.5f;
-            bullet_sped = 2f;
+            bullet_speed = 2f;
         }
         else if (enemyToSet.name == "alien_3(Clone)")
         {
@@ -49,7 +49,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 2f;
 
             bullet_freq = 1.5f;
-            bullet_sped = 1.5f;
+            bullet_speed = 1.5f;
         }
         else if (enemyToSet.name == "alien_4(Clone)")
         {
@@ -57,7 +57,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 3f;
 
             bullet_freq = 5f;
-            bullet_sped = 4f;
+            bullet_speed = 4f;
         }
         else if (enemyToSet.name == "alien_5(Clone)")
         {
@@ -65,7 +65,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 2f;
 
             bullet_freq = 1f;
-            bullet_sped = 1f;
+            bullet_speed = 1f;
             damage = 2;
         }
         else if (enemyToSet.name == "alien_6(Clone)")
@@ -74,14 +74,14 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 0.5f;
 
             bullet_freq = 1.5f;
-            bullet_sped = 0.5f;
+            bullet_speed = 0.5f;
         }
         else
         {
             // An unknown name falls through and reuses the stats from the previous enemy.
             Debug.Log("Unknown enemy?");
         }
-        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_sped);
+        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_speed);
         enemyToSet.GetComponent<enemy_weapon>().setShootFreq(bullet_freq);
 
         enemyToSet.GetComponent<enemyShip>().setHealth(health);
@@ -101,7 +101,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 2f;
 
             bullet_freq = 1.5f;
-            bullet_sped = 1.5f;
+            bullet_speed = 1.5f;
         }
         else if (enemyToSet.name == "alien_2(Clone)")
         {
@@ -109,7 +109,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 7f;
 
             bullet_freq = 3f;
-            bullet_sped = 3f;
+            bullet_speed = 3f;
         }
         else if (enemyToSet.name == "alien_3(Clone)")
         {
@@ -117,7 +117,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 3f;
 
             bullet_freq = 2f;
-            bullet_sped = 2f;
+            bullet_speed = 2f;
         }
         else if (enemyToSet.name == "alien_4(Clone)")
         {
@@ -125,7 +125,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 5f;
 
             bullet_freq = 15f;
-            bullet_sped = 5f;
+            bullet_speed = 5f;
         }
         else if (enemyToSet.name == "alien_5(Clone)")
         {
@@ -133,7 +133,7 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 4f;
 
             bullet_freq = 0.75f;
-            bullet_sped = 1f;
+            bullet_speed = 1f;
             damage = 2;
         }
         else if (enemyToSet.name == "alien_6(Clone)")
@@ -142,13 +142,13 @@ public class enemyDifficulty : MonoBehaviour
             move_speed = 1f;
 
             bullet_freq = 1.5f;
-            bullet_sped = 1f;
+            bullet_speed = 1f;
         }
         else
         {
             Debug.Log("Unknown enemy?");
         }
-        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_sped);
+        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_speed);
         enemyToSet.GetComponent<enemy_weapon>().setShootFreq(bullet_freq);
 
         enemyToSet.GetComponent<enemyShip>().setHealth(health);
@@ -171,9 +171,9 @@ public class enemyDifficulty : MonoBehaviour
             move_speed += extraIncrease;
 
             bullet_freq += extraIncrease;
-            bullet_sped += extraIncrease;
+            bullet_speed += extraIncrease;
         }
-        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_sped);
+        enemyToSet.GetComponent<enemy_weapon>().setBulletSpeed(bullet_speed);
         enemyToSet.GetComponent<enemy_weapon>().setShootFreq(bullet_freq);
 
         enemyToSet.GetComponent<enemyShip>().setHealth(health);
