@@ -59,16 +59,16 @@ public class weapon : MonoBehaviour
 				// Build index 4 is the boss scene, which uses bossSpawn instead of enemySpawner.
 				if (SceneManager.GetActiveScene().buildIndex != 4)
 				{
-					// decAmmo runs only when no wave is spawning and neither the shield nor a
-					// repair would make Shoot refuse, so no round is spent without a shot.
-					if ((shieldActive == false) && (repairing == false) && (myCamera.GetComponent<enemySpawner>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
+					// Shoot is only tried while no wave is spawning, and it spends a round only
+					// when it fires.
+					if (myCamera.GetComponent<enemySpawner>().areEnemiesSpawning() == false)
 					{
 						Shoot();
 					}
 				}
 				else
 				{
-					if ((shieldActive == false) && (repairing == false) && (myCamera.GetComponent<bossSpawn>().areEnemiesSpawning() == false) && (myVars.decAmmo() == true))
+					if (myCamera.GetComponent<bossSpawn>().areEnemiesSpawning() == false)
 					{
 						Shoot();
 					}
@@ -139,7 +139,7 @@ public class weapon : MonoBehaviour
 
 	private void Shoot()
 	{
-		if ((shieldActive == false) && (repairing == false))
+		if ((shieldActive == false) && (repairing == false) && (myVars.decAmmo() == true))
 		{
 			FindObjectOfType<AudioManager>().PlaySound("shoot");
 			Instantiate(shot, firepoint.position, firepoint.rotation);
